@@ -67,8 +67,15 @@ namespace UnityEngine
         {
             get
             {
-                GameObject o = PlayerLoop.objects.Find(x => x.tag == "MainCamera" && x.activeInHierarchy && x.GetComponent<Camera>() != null);
-                return o == null ? null : o.GetComponent<Camera>();
+                foreach (GameObject o in PlayerLoop.objects)
+                {
+                    Camera camera = o.tag == "MainCamera" && o.activeInHierarchy ? o.GetComponent<Camera>() : null;
+                    if (camera != null)
+                    {
+                        return camera;
+                    }
+                }
+                return null;
             }
         }
 
