@@ -10,7 +10,7 @@ public class Damage : MonoBehaviour
     float t;
     Vector3 startpos;
     Vector3 endpos;
-    float t2;
+    float age;
     float minInterval=0.3f;
     float power=5;
     // Use this for initialization
@@ -32,7 +32,6 @@ public class Damage : MonoBehaviour
         if (coll.gameObject.tag=="Enemy" || coll.gameObject.tag=="Player")
         {
 
-            string name="hit";
             GameObject obj;
             if (coll.gameObject.GetComponent<Animator>() != null)
             {
@@ -44,15 +43,15 @@ public class Damage : MonoBehaviour
             }
         
      
-            obj.GetComponent<Animator>().CrossFade(name, 0);
+            obj.GetComponent<Animator>().CrossFade("hit", 0);
             // power is squared distance moved over the last 0.3 seconds; the multiplier grows as
             // its fourth root: power 16 gives 1 + 2 = 3.
-            float multi1 = 1 + Mathf.Sqrt(Mathf.Sqrt(power));
+            float multiplier = 1 + Mathf.Sqrt(Mathf.Sqrt(power));
 
-            PlayController.instance.damage(obj.name, DMGvalue* multi1);
+            PlayController.instance.damage(obj.name, DMGvalue* multiplier);
             EffectMaker.instance.createEffect(transform.position, effectType);
             Destroy(gameObject);
-            // The rename marks the object so a pending destroyafeter does not play its disappear
+            // The rename marks the object so a pending destroyafter does not play its disappear
             // sound and destroy it again this frame.
             gameObject.name = "destroyed";
 
@@ -75,7 +74,7 @@ public class Damage : MonoBehaviour
         {
 			CameraControl.instance.Shake(0.4f, 9, 20);
             EffectMaker.instance.createEffect(transform.position, effectType);
-            StartCoroutine(destroyafeter(0.1f));
+            StartCoroutine(destroyafter(0.1f));
         }
         else
         {
@@ -86,12 +85,12 @@ public class Damage : MonoBehaviour
     {
         if (coll.gameObject.tag == "border")
         {
-            StartCoroutine(destroyafeter(1));
+            StartCoroutine(destroyafter(1));
         }
     }
-    IEnumerator destroyafeter(float cnt)
+    IEnumerator destroyafter(float delay)
     {
-        yield return new WaitForSeconds(cnt);
+        yield return new WaitForSeconds(delay);
         if (this.gameObject != null && this.gameObject.name != "destroyed")
         {
             AudioManager.instance.BallDissapear();
@@ -101,23 +100,22 @@ public class Damage : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        t2 += Time.deltaTime;
+        age += Time.deltaTime;
         // A ball older than 6 seconds that has nearly stopped (moved under 1 unit in 0.3 seconds)
         // is removed.
-        if (t2 > 6 && power < 1)
+        if (age > 6 && power < 1)
         {
             AudioManager.instance.BallDissapear();
             EffectMaker.instance.createEffect(transform.position, effectType);
             Destroy(gameObject);
-            t2 = 0;
+            age = 0;
         }
 
         t += Time.deltaTime;
         if (t > minInterval)
         {
             endpos = transform.position;
-            Vector3 movement = endpos - startpos;
-             power= movement.sqrMagnitude;
+             power= (endpos - startpos).sqrMagnitude;
             startpos = endpos;
             t = 0;
         }
