@@ -43,7 +43,7 @@ public class BubbleMaker : MonoBehaviour
 			return;
 		}
 		lastthrow = t;
-        StartCoroutine(enableeanimafter(1.5f));
+        StartCoroutine(enableanimafter(1.5f));
         CameraFollower.instance.throwed = true;
        
         // Direction is taken in screen space from the ball to the aim end, so it follows the gun's
@@ -55,8 +55,7 @@ public class BubbleMaker : MonoBehaviour
 	
     public Vector2 objectToPos(GameObject obj)
     {
-        Vector2 screenpos = Camera.main.WorldToScreenPoint(obj.transform.position);
-        return screenpos;
+        return Camera.main.WorldToScreenPoint(obj.transform.position);
     }
     public void rotateArrow(Vector2 touchPos)
     {
@@ -86,7 +85,7 @@ public class BubbleMaker : MonoBehaviour
         enemy.throwAnim();
  
     }
-    IEnumerator enableeanimafter(float sec)
+    IEnumerator enableanimafter(float sec)
     {
         yield return new WaitForSeconds(sec);
         gun.transform.parent.GetComponent<Animator>().enabled = true;
@@ -120,8 +119,8 @@ public class BubbleMaker : MonoBehaviour
         }
 
 
-        // Takes the second character of the parent's name as a digit ('0' is 48).
-        int childindex =(int) gun.transform.parent.name[1]-48;
+        // Takes the second character of the parent's name as a digit.
+        int childindex = gun.transform.parent.name[1] - '0';
 
         // The own boat's collider is off while aiming and turned back on 1.5 seconds after the
         // throw.
@@ -145,17 +144,17 @@ public class BubbleMaker : MonoBehaviour
         // the one-second guard in Throw drops the second throw.
         for (int i = 0; i < Input.touchCount; i++)
         {
-            Touch t = Input.GetTouch(i);
-            if (t.phase == TouchPhase.Began)
+            Touch touch = Input.GetTouch(i);
+            if (touch.phase == TouchPhase.Began)
             {
-                rotateArrow(t.position);
+                rotateArrow(touch.position);
             }
-            if (t.phase == TouchPhase.Moved)
+            if (touch.phase == TouchPhase.Moved)
             {
-                rotateArrow(t.position);
+                rotateArrow(touch.position);
             }
 
-            if (t.phase == TouchPhase.Ended)
+            if (touch.phase == TouchPhase.Ended)
             {
                 Throw();
             }
