@@ -11,7 +11,7 @@ public class EffectMaker : MonoBehaviour {
     /// </summary>
     public void createEffect(Vector3 initialPos, int type)
 	{
-		GameObject effect = (GameObject)Instantiate(effects[type],transform);
+		GameObject effect = Instantiate(effects[type],transform);
 
 		effect.transform.position = initialPos;
 		effect.active = true;

@@ -89,7 +89,7 @@ public class playerManager : MonoBehaviour{
 		lastt = t;
 		Money += amount;
 		PlayerPrefs.SetInt ("money", Money);
-		GameObject c = Instantiate (moneyAnim, transform) as GameObject;
+		GameObject c = Instantiate (moneyAnim, transform);
 		c.transform.Find ("num").GetComponent<Text> ().text = "+" + amount.ToString ();
 		c.active = true;
 		Destroy (c, 1);
@@ -98,8 +98,8 @@ public class playerManager : MonoBehaviour{
 		// There is no balance check here. Callers compare Money against the cost first.
 		Money -= amount;
 		PlayerPrefs.SetInt ("money", Money);
-		GameObject c = Instantiate (moneyAnim, transform) as GameObject;
-		c.transform.Find ("num").GetComponent<Text> ().text = "-" + amount.ToString (); ;
+		GameObject c = Instantiate (moneyAnim, transform);
+		c.transform.Find ("num").GetComponent<Text> ().text = "-" + amount.ToString ();
 		c.active = true;
 		Destroy (c, 1);
 	}
@@ -188,10 +188,10 @@ public class playerManager : MonoBehaviour{
 			clickBall2 (0);
 		for (int i = 0; i < moneyTexts.Length; i++)
 			moneyTexts [i].text = Money.ToString ();
-		numBall1.text = BallsLeft [1].ToString (); ;
-		numBall1_1.text = BallsLeft [1].ToString (); ;
-		numBall2.text = BallsLeft [2].ToString (); ;
-		numBall2_1.text = BallsLeft [2].ToString (); ;
+		numBall1.text = BallsLeft [1].ToString ();
+		numBall1_1.text = BallsLeft [1].ToString ();
+		numBall2.text = BallsLeft [2].ToString ();
+		numBall2_1.text = BallsLeft [2].ToString ();
 
 		if (BallsLeft [1] == 0) {
 			ball1Disable.active = true;
