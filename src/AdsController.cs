@@ -74,9 +74,9 @@ public class AdsController : MonoBehaviour
     /// such values never trigger one. With steps of 2 the totals are 2, 4, 6, and the ad comes at
     /// 6.
     /// </summary>
-    public void counter(int cnt)
+    public void counter(int step)
     {
-        count += cnt;
+        count += step;
         if (count % 3 == 0)
             showAdMobIntertitial();
     }

@@ -24,15 +24,15 @@ public class PlayController : MonoBehaviour {
 	/// enemy 1. Any id not starting with 'P' and not matching a special case below is treated as an
 	/// enemy.
 	/// </summary>
-	public void damage(string player, float val){
-		int ind = player [1] - '0';
-		if (player [0] == 'P') {
+	public void damage(string id, float val){
+		int ind = id [1] - '0';
+		if (id [0] == 'P') {
 			playersCurHP[ind] -= val;
 			players [ind].transform.Find ("fill").GetComponent<Image> ().fillAmount = playersCurHP [ind] / playersMaxHP [ind];
 			// HP is not clamped, so it can go below zero.
 			if (playersCurHP [ind] <= 0)
 				deathPlayer (ind);
-		} else if (player == "E1-s" && extracurhp>0) {
+		} else if (id == "E1-s" && extracurhp>0) {
 			extracurhp-=val;
 			Debug.Log (enemies[ind].transform.Find("fillstatic").name);
 			enemies[ind].transform.Find("fillstatic").GetComponent<Image>().fillAmount = extracurhp / extramaxHp;
@@ -44,7 +44,7 @@ public class PlayController : MonoBehaviour {
 				enemies[ind].transform.Find("fill").GetComponent<Image>().enabled=true;
 				enemies [ind].transform.Find ("HP").GetComponent<Image> ().enabled =true;
 			}
-		} else if (player == "EnemyBoat") {
+		} else if (id == "EnemyBoat") {
 			extracurhp -= val;
 			extraenemy.transform.Find ("fill").GetComponent<Image> ().fillAmount = extracurhp / extramaxHp;
 			if (extracurhp <= 0)
