@@ -15,7 +15,7 @@ namespace EasyWater2D
             // Random.Range with ints excludes the upper bound, so the sign is a coin flip; the
             // magnitude stays near 1, then is scaled by 0.6.
             velocity = (Random.Range(0, 2) == 0 ? Random.Range(-1-randomness, -1+randomness) : Random.Range(1-randomness, 1+randomness)) * 0.6f;
-            acceleration = Random.Range(0, 2) % 2 == 0 ? Random.Range(-1-randomness, -1+randomness) : Random.Range(1-randomness, 1+randomness); 
+            acceleration = Random.Range(0, 2) == 0 ? Random.Range(-1-randomness, -1+randomness) : Random.Range(1-randomness, 1+randomness); 
         }
     }
 }
