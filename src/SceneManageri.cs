@@ -73,6 +73,11 @@ public class SceneManageri : MonoBehaviour {
 
 			return;
 		}
+		if (ind == 2&&playerManager.instance.maxLevel>9) {
+			StartCoroutine (SceneLoadCallback (9));
+
+			return;
+		}
 		// For tour 2 this accepts maxLevel 7 to 9. If no branch matches, nothing loads.
 		if (playerManager.instance.maxLevel >= ind * 3 + 1 && playerManager.instance.maxLevel <= ind * 3 + 3) {
 			StartCoroutine (SceneLoadCallback (playerManager.instance.maxLevel));
@@ -123,7 +128,9 @@ public class SceneManageri : MonoBehaviour {
 	public void tourPassed()
 	{Time.timeScale = 1f;
 		gameOver.SetActive (false); tourpassed.SetActive (true);buyGolds.SetActive (false);
-		PlayerPrefs.SetInt ("maxlevel",SceneManager.GetActiveScene().buildIndex+1);
+		// A replayed level keeps the progress already made beyond it.
+		if (SceneManager.GetActiveScene().buildIndex+1 > PlayerPrefs.GetInt ("maxlevel"))
+			PlayerPrefs.SetInt ("maxlevel",SceneManager.GetActiveScene().buildIndex+1);
 		playerManager.instance.fillStars ();
 		// The level at build index 1 is paid from element 0.
 		playerManager.instance.increaseMoney (moneyForPassLevel [SceneManager.GetActiveScene ().buildIndex - 1]);

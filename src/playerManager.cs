@@ -127,8 +127,8 @@ public class playerManager : MonoBehaviour{
 			unlock1.active = false;
 		}
 		// Levels come in groups of three. maxLevel 5 gives (5-1)/3=1, so groups 0 and 1 show stars
-		// and group 2 shows its socket.
-		for (int i=0;i<=(maxLevel-1)/3;i++) {
+		// and group 2 shows its socket. maxLevel 10, after the last level, shows all three.
+		for (int i=0;i<=(maxLevel-1)/3&&i<3;i++) {
 			sockets [i].active = false;
 			starsp[i].active= true;
 		}

@@ -209,6 +209,11 @@ public class GameTests
         Assert.Equal(100, playerManager.instance.Money);
         Assert.Equal("levelOn", Find("Level1").GetComponent<Image>().sprite.name);
         Assert.Equal("levelOff", Find("Level2").GetComponent<Image>().sprite.name);
+
+        // Passing it again keeps the progress already made beyond it.
+        PlayerPrefs.SetInt("maxlevel", 5);
+        SceneManageri.instance.tourPassed();
+        Assert.Equal(5, PlayerPrefs.GetInt("maxlevel"));
     }
 
     [Fact]
@@ -308,6 +313,7 @@ public class GameTests
     [InlineData(0, 5, 3)] // a tour already passed replays its last level
     [InlineData(1, 8, 6)]
     [InlineData(2, 8, 8)] // the tour being played loads the level reached
+    [InlineData(2, 10, 9)] // after the last level
     [InlineData(1, 2, 0)] // a tour not reached loads nothing
     public void LoadTourLevelPicksTheLevelByProgress(int tour, int maxLevel, int scene)
     {
