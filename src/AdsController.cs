@@ -136,6 +136,9 @@ public class AdsController : MonoBehaviour
             adUnitId = adMobInterstitialID;
         }
 
+        // The ad shown before is released along with its handlers.
+        if (interstitial != null)
+            interstitial.Destroy();
         // Initialize an InterstitialAd.
         interstitial = new InterstitialAd(adUnitId);
         // Create an empty ad request.

@@ -1,6 +1,6 @@
 // Stand-in for the Google Mobile Ads SDK (GoogleMobileAds.Api), not the SDK: no ad network is
 // reached. A load completes on the next frame; a shown interstitial prints its ad unit and is
-// closed on the frame after, as by a user who closes it at once.
+// closed on the frame after, as by a user who closes it at once. A destroyed ad drops its handlers.
 using System;
 using UnityEngine;
 
@@ -52,6 +52,14 @@ namespace GoogleMobileAds.Api
             Console.WriteLine("[ad] interstitial " + adUnitId);
             loaded = false;
             PlayerLoop.NextFrame(() => OnAdClosed?.Invoke(this, EventArgs.Empty));
+        }
+
+        public void Destroy()
+        {
+            loaded = false;
+            OnAdLoaded = null;
+            OnAdClosed = null;
+            OnAdLeavingApplication = null;
         }
     }
 }
